@@ -24,4 +24,14 @@ public class InstallerAssemblyTests
             found |= (string)entries.Key == "mainwindow.baml";
         Assert.True(found);
     }
+
+    [Fact]
+    public void InstallerCarriesTheBuiltUtilityUnderTheResourceNameItCopies()
+    {
+        using var utility = Installer.GetManifestResourceStream("BlurConf.VeltaVikBlur.exe");
+        Assert.NotNull(utility);
+        var embedded = new MemoryStream();
+        utility.CopyTo(embedded);
+        Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "VeltaVikBlur.exe")), embedded.ToArray());
+    }
 }
